@@ -302,7 +302,7 @@ namespace WordTransitionHelper
 
         private void ViewInteractiveItem_MouseOver(string toolTip)
         {
-            tb2010Cmd.Inlines.Clear();
+            PathText.Inlines.Clear();
 
             int startIndex = 0; //startindex of bold
             int endIndex = 0; //endindex of bold or length of toolTip at the end.
