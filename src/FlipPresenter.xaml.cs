@@ -99,7 +99,7 @@ namespace WordTransitionHelper
                 }
             }
 
-            this.MouseLeftButtonUp += new MouseButtonEventHandler(FlipPresenter_MouseLeftButtonDown);
+            this.MouseLeftButtonUp += new MouseButtonEventHandler(FlipPresenter_MouseLeftButtonUp);
 
         }
 
@@ -116,7 +116,7 @@ namespace WordTransitionHelper
             RibbonCtrl2010.RibbonCtrl2010.RibbonCtrl.SelectedTabIndex = 0;
         }
 
-         private void FlipPresenter_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+         private void FlipPresenter_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             // Clicking anywhere flips the view, but only while the ribbon is fully shown.
             if (RibbonCtrl2010.Opacity == 1)
