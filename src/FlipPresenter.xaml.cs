@@ -146,17 +146,17 @@ namespace WordTransitionHelper
 
             btnClose.FontSource = FontManager.FontSource;
             btnClose.Content = LibraryStringManager.GetStringByName("btnCloseTxt");
-            TextBlock tblock = new TextBlock();
-            tblock.FontSource = FontManager.FontSource;
-            tblock.FontFamily = FontManager.FontFamily;
-            tblock.Text = LibraryStringManager.GetStringByName("btnCloseToolTip");
-            btnCloseToolTip.Content = tblock;
+            TextBlock closeToolTip = new TextBlock();
+            closeToolTip.FontSource = FontManager.FontSource;
+            closeToolTip.FontFamily = FontManager.FontFamily;
+            closeToolTip.Text = LibraryStringManager.GetStringByName("btnCloseToolTip");
+            btnCloseToolTip.Content = closeToolTip;
             btnReference.Content = LibraryStringManager.GetStringByName("btnReferneceTxt");
-            TextBlock rlock = new TextBlock();
-            rlock.FontSource = FontManager.FontSource;
-            rlock.FontFamily = FontManager.FontFamily;
-            rlock.Text = LibraryStringManager.GetStringByName("btnReferneceToolTip");
-            btnReferneceToolTip.Content = rlock;
+            TextBlock referenceToolTip = new TextBlock();
+            referenceToolTip.FontSource = FontManager.FontSource;
+            referenceToolTip.FontFamily = FontManager.FontFamily;
+            referenceToolTip.Text = LibraryStringManager.GetStringByName("btnReferneceToolTip");
+            btnReferneceToolTip.Content = referenceToolTip;
             btnReference.NavigateUri = new Uri(LibraryStringManager.GetStringByName("ReffLink"), UriKind.Absolute);
 
             TryAnother.Text = LibraryStringManager.GetStringByName("TryAnother");
@@ -281,10 +281,10 @@ namespace WordTransitionHelper
             {
                 // A sequence with no steps gets a single Run step named "Home". This keeps
                 // seq.Items[0] below valid and ends the sequence on the ribbon.
-                TransitionSequenceItem existing = new TransitionSequenceItem();
-                existing.CommandType = TransitionCommandType.Run;
-                existing.Name = "Home";
-                seq.Items.Add(existing);                
+                TransitionSequenceItem homeItem = new TransitionSequenceItem();
+                homeItem.CommandType = TransitionCommandType.Run;
+                homeItem.Name = "Home";
+                seq.Items.Add(homeItem);                
             }
 
             // This handles the case where the ribbon needs to be shown.
