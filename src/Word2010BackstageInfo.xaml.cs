@@ -103,7 +103,7 @@ namespace WordTransitionHelper
         private void ShowMenu(FrameworkElement ele, Menu menu)
         {
 
-            Point p = ele.TransformToVisual((UIElement)MenuStackPanel).Transform(new Point());
+            Point p = ele.TransformToVisual(MenuStackPanel).Transform(new Point());
 
             menu.Show(false, new Point(0, p.Y + ele.ActualHeight + 5));
         }
@@ -154,7 +154,7 @@ namespace WordTransitionHelper
             {
                 MenuRestrictPermissionsByPeople.SubMenuOpen = true;
 
-                Point p = MenuRestrictPermissionsByPeople.TransformToVisual((UIElement)MenuStackPanel).Transform(new Point());
+                Point p = MenuRestrictPermissionsByPeople.TransformToVisual(MenuStackPanel).Transform(new Point());
 
                 MenuRestrictPermissions.Show(false, new Point(p.X + MenuRestrictPermissionsByPeople.ActualWidth, p.Y + 12));
             }
